@@ -1,0 +1,428 @@
+using UnityEngine;
+
+/// <summary>
+/// Mid-boss controller. sct is the current phase and grd the seconds spent in it; resetsct moves to
+/// a phase and zeroes grd. Phases 0-4 step the body down, 10 bobs it into place, 100 drifts and
+/// drops mines, 10000-10001 play the death.
+/// </summary>
+public class chuboss1 : MonoBehaviour
+{
+	public GameObject te_hidari;
+	public GameObject te_migi;
+	public GameObject houdai1_migi;
+	public GameObject houdai1_hidari;
+	public GameObject atama;
+	public float animbai;
+	public GameObject expspawner;
+	public GameObject hahenspawner;
+	public GameObject flash;
+	public chuboss1()
+	{
+		kirai_spd = (float)0.9;
+		movetenkan = (float)1.5;
+		movesokudo = (int)3;
+	}
+	
+	public GameObject bgcam;
+	public bgkamera bgcamcmp;
+	private teki_kihon chubosscnt;
+	public GameObject kaji;
+	public PackedSprite changeanim;
+	private int animtype;
+	private int animnow;
+	public int sct;
+	private float grd;
+	private float grav;
+	private int kaisuu;
+	private int astate;
+	private float bakuha_hindo;
+	private float hahen_hindo;
+	private float kirai_hindo;
+	public float kirai_spd;
+	public new virtual void letsgo()
+	{
+		// Death and damage are read from the head's teki_kihon, so this must run before
+		// animmachine or Update dereference chubosscnt.
+		chubosscnt = (teki_kihon)atama.gameObject.GetComponent("teki_kihon");
+		te_hidari.animation["hidarite"].time = (float)0.8;
+		float ten_ue;
+		Vector3 temphen;
+		// Starts the body at y = 4.89, above its resting height; the later steps lower it from
+		// there.
+		temphen = transform.position;
+		ten_ue = (float)4.89;
+		temphen.y = ten_ue;
+		transform.position = temphen;
+		stage = (stage_sinkou_1)stage_sinkou.GetComponent("stage_sinkou_1");
+	}
+	
+	public GameObject stage_sinkou;
+	public stage_sinkou_1 stage;
+	private float movetenkan;
+	private float movesokudo;
+	public virtual void Update()
+	{
+		float te_hei;
+		Vector3 temp;
+		te_hidari.animation["hidarite"].speed = (float)animbai;
+		te_migi.animation["migite"].speed = (float)animbai;
+		statemachine();
+		animmachine();
+		// grav is a vertical velocity in units per second; phases 0-4 leave it at zero, phase 10
+		// accelerates it and phase 100 zeroes it.
+		te_hei = transform.position.y + grav * Time.deltaTime;
+		temp = transform.position;
+		temp.y = te_hei;
+		transform.position = temp;
+		// Death can interrupt any phase; the sct < 10000 guard keeps phases 10000 and 10001 from
+		// being reset to the start of the death sequence every frame.
+		if (chubosscnt.dead > 0 & sct < 10000)
+		{
+			resetsct((int)10000);
+		}
+		bgcamcmp = (bgkamera)bgcam.GetComponent("bgkamera");
+	}
+	
+	/// <summary>
+	/// animnow remembers the last clip played so each clip starts once per change instead of
+	/// restarting every frame. Death outranks damage, which outranks idle.
+	/// </summary>
+	public virtual void animmachine()
+	{
+		animtype = (int)0;
+		if (chubosscnt.damage > 0)
+		{
+			animtype = (int)10;
+		}
+		if (chubosscnt.dead > 0)
+		{
+			animtype = (int)100;
+		}
+		if (animtype == 0 && animtype != animnow)
+		{
+			changeanim.PlayAnim("still");
+			animnow = (int)animtype;
+		}
+		if (animtype == 10 && animtype != animnow)
+		{
+			changeanim.PlayAnim("attacked");
+			animnow = (int)animtype;
+		}
+		if (animtype == 100 && animtype != animnow)
+		{
+			changeanim.PlayAnim("dead");
+			animnow = (int)animtype;
+		}
+	}
+	
+	public virtual void resetsct(int section)
+	{
+		sct = (int)section;
+		grd = (int)0;
+	}
+	
+	public virtual void statemachine()
+	{
+		float movekyori_taki;
+		Vector3 temp4;
+		float new_x;
+		Vector3 temp5;
+		float new_x2;
+		if (sct == 0 && grd == 0)
+		{
+			letsgo();
+		}
+		// Shaking descent: drops of 1, 0.8, 0.2, 0.2, 0.2 spaced 2, 0.8, 0.8, 0.3, 0.3 s apart
+		// take the body from 4.89 to about 2.49, each with a quake sound.
+		if (sct == 0 && grd > (int)2)
+		{
+			float new_y2;
+			Vector3 temp6;
+			new_y2 = transform.position.y - 1;
+			temp6 = transform.position;
+			temp6.y = new_y2;
+			transform.position = temp6;
+			GameObject.Find("sound/quake").audio.Play();
+			resetsct((int)1);
+		}
+		if (sct == 1 && grd > (float)0.8)
+		{
+			float new_y3;
+			Vector3 temp7;
+			new_y3 = transform.position.y - (float)0.8;
+			temp7 = transform.position;
+			temp7.y = new_y3;
+			transform.position = temp7;
+			GameObject.Find("sound/quake").audio.Play();
+			resetsct((int)2);
+		}
+		if (sct == 2 && grd > (float)0.8)
+		{
+			float new_y4;
+			Vector3 temp8;
+			new_y4 = transform.position.y - (float)0.2;
+			temp8 = transform.position;
+			temp8.y = new_y4;
+			transform.position = temp8;
+			GameObject.Find("sound/quake").audio.Play();
+			resetsct((int)3);
+		}
+		if (sct == 3 && grd > (float)0.3)
+		{
+			float new_y5;
+			Vector3 temp9;
+			new_y5 = transform.position.y - (float)0.2;
+			temp9 = transform.position;
+			temp9.y = new_y5;
+			transform.position = temp9;
+			GameObject.Find("sound/quake").audio.Play();
+			resetsct((int)4);
+		}
+		if (sct == 4 && grd > (float)0.3)
+		{
+			float new_y6;
+			Vector3 temp10;
+			new_y6 = transform.position.y - (float)0.2;
+			temp10 = transform.position;
+			temp10.y = new_y6;
+			transform.position = temp10;
+			GameObject.Find("sound/quake").audio.Play();
+			// Launches the bob upward at 5 units/s; phase 10 pulls it back down at 6 units/s².
+			grav = (float)-5;
+			resetsct((int)10);
+		}
+		if (sct == 10)
+		{
+			// Each check fires only while falling (grav > 0 is downward here, as Update adds grav
+			// to y) and only once thanks to kaisuu, snapping to a floor 0.1 lower each time: 2.6,
+			// 2.5, 2.4, then 2.299 to settle.
+			if (transform.position.y <= (float)2.60 & grav > 0 && kaisuu == 0)
+			{
+				float new_y7;
+				Vector3 temp11;
+				grav = (int)-3;
+				kaisuu++;
+				new_y7 = (float)2.6;
+				temp11 = transform.position;
+				temp11.y = new_y7;
+				transform.position = temp11;
+			}
+			if (transform.position.y <= (float)2.5 & grav > 0 && kaisuu == 1)
+			{
+				float new_y8;
+				Vector3 temp12;
+				grav = (int)-2;
+				kaisuu++;
+				new_y8 = (float)2.5;
+				temp12 = transform.position;
+				temp12.y = new_y8;
+				transform.position = temp12;
+			}
+			if (transform.position.y <= (float)2.40 & grav > 0 && kaisuu == 2)
+			{
+				float new_y9;
+				Vector3 temp13;
+				grav = (int)-2;
+				kaisuu++;
+				new_y9 = (float)2.4;
+				temp13 = transform.position;
+				temp13.y = new_y9;
+				transform.position = temp13;
+			}
+			if (transform.position.y <= (float)2.30 & grav > 0 && kaisuu == 3)
+			{
+				float new_y10;
+				Vector3 temp14;
+				grav = (int)0;
+				// Settles just below 2.3 with grav zero so the previous bounce test cannot match
+				// again.
+				new_y10 = (float)2.299;
+				temp14 = transform.position;
+				temp14.y = new_y10;
+				transform.position = temp14;
+				resetsct((int)100);
+			}
+			// After one second of bobbing the arms start speeding up toward 1.5x and the arm
+			// cross-fade is requested through astate.
+			if (grd > (int)1)
+			{
+				animbai += (float)1.5 * Time.deltaTime;
+				animbai = Mathf.Min(animbai, (float)1.5);
+			}
+			if (grd > (int)1)
+			{
+				astate = (int)1;
+			}
+			grav += 6 * Time.deltaTime;
+		}
+		if (sct == 100)
+		{
+			animbai += (float)1.5 * Time.deltaTime;
+			animbai = Mathf.Min(animbai, (float)1.5);
+			grav = (int)0;
+			kirai_hindo += Time.deltaTime;
+			if (kirai_hindo > kirai_spd)
+			{
+				shootkirai();
+				kirai_hindo = (int)0;
+			}
+			movetenkan -= Time.deltaTime;
+			if (movetenkan < 0)
+			{
+				// Random.Range with two ints excludes the max, so movesokudo is 0 or 1: 0 moves
+				// left, 1 moves right, 3 units/s, for a random 0.5-3 s.
+				movesokudo = Random.Range((int)0, (int)2);
+				movetenkan = Random.Range((float)0.5, (int)3);
+			}
+			movekyori_taki = 3 * Time.deltaTime;
+			if (movesokudo >= (int)1)
+			{
+				movekyori_taki = 3 * Time.deltaTime;
+			}
+			if (movesokudo < (int)1)
+			{
+				movekyori_taki = (int)-3 * Time.deltaTime;
+			}
+			new_x = transform.position.x + movekyori_taki;
+			temp4 = transform.position;
+			temp4.x = new_x;
+			transform.position = temp4;
+			// Keeps the drift between x = -1 and x = 2; at an edge it stays pinned until the
+			// random direction flips.
+			new_x2 = Mathf.Clamp(transform.position.x, (int)-1, (int)2);
+			temp5 = transform.position;
+			temp5.x = new_x2;
+			transform.position = temp5;
+		}
+		if (sct == 10000)
+		{
+			if (grd == (int)0)
+			{
+				// grd is zero only on the first frame of this phase, so the flash spawns once.
+				Object.Instantiate(this.flash, Vector3.zero, Quaternion.identity);
+			}
+			animbai += (float)1.5 * Time.deltaTime;
+			animbai = Mathf.Min(animbai, (int)8);
+			float new_z;
+			Vector3 temp15;
+			new_z = transform.position.z + 3 * Time.deltaTime;
+			temp15 = transform.position;
+			temp15.z = new_z;
+			transform.position = temp15;
+			float new_y11;
+			Vector3 temp16;
+			new_y11 = transform.position.y + (float)0.5 * Time.deltaTime;
+			temp16 = transform.position;
+			temp16.y = new_y11;
+			transform.position = temp16;
+			float new_x3;
+			Vector3 temp17;
+			new_x3 = transform.position.x + (float)0.5 * Time.deltaTime;
+			temp17 = transform.position;
+			temp17.x = new_x3;
+			transform.position = temp17;
+			// About every 0.06 s, a random explosion plus debris within ±3 units on each axis
+			// while the body drifts away, for 5 s.
+			if (bakuha_hindo > (float)0.06)
+			{
+				GameObject boku;
+				float hani;
+				hani = (int)3;
+				Vector3 exppos;
+				Quaternion expkaiten;
+				exppos = transform.position + new Vector3(Random.Range(
+					-	hani, 
+					hani
+				), Random.Range(
+					-	hani, 
+					hani
+				), Random.Range(
+					-	hani, 
+					hani
+				));
+				expkaiten = Quaternion.Euler(0, 0, Random.Range((int)0, (int)360));
+				boku = (GameObject)Object.Instantiate(
+					expspawner, 
+					exppos, 
+					expkaiten
+				);
+				exp_spawner cmp4;
+				cmp4 = null;
+				cmp4 = (exp_spawner)boku.GetComponent("exp_spawner");
+				cmp4.type = (int)1;
+				boku = (GameObject)Object.Instantiate(
+					hahenspawner, 
+					exppos, 
+					expkaiten
+				);
+				bakuha_hindo = (int)0;
+			}
+			bakuha_hindo += Time.deltaTime;
+			if (grd > (int)5)
+			{
+				resetsct((int)10001);
+			}
+		}
+		if (sct == 10001)
+		{
+			// Signals the stage controller to move on; stage is set in letsgo, which phase 0
+			// always ran first.
+			stage.grd = 9999;
+			Vector3 exppos_atama;
+			Quaternion expkaiten_atama;
+			GameObject boku_atama;
+			exp_spawner cmp5;
+			exppos_atama = transform.position;
+			expkaiten_atama = Quaternion.Euler(0, 0, (int)90);
+			boku_atama = (GameObject)Object.Instantiate(
+				expspawner, 
+				exppos_atama, 
+				expkaiten_atama
+			);
+			cmp5 = (exp_spawner)boku_atama.GetComponent("exp_spawner");
+			cmp5.type = (int)100;
+			// Final large explosion and camera shake before the boss removes itself.
+			bgcamcmp.haba = (int)20;
+			GameObject.Find("sound/boss_death").audio.Play();
+			Object.Destroy(gameObject);
+		}
+		// astate goes 1 to 10 so the cross-fade starts only once.
+		if (astate == 1)
+		{
+			astate = (int)10;
+			udestartanim();
+		}
+		grd += Time.deltaTime;
+	}
+	
+	public virtual void udestartanim()
+	{
+		te_migi.animation.CrossFade("migite", (int)3);
+		te_hidari.animation.CrossFade("hidarite", (int)3);
+	}
+	
+	public GameObject kirai;
+	/// <summary>
+	/// Spawns a mine 1 unit above the body at z = 0, offset up to ±1.5 on x.
+	/// </summary>
+	public virtual void shootkirai()
+	{
+		Vector3 kpos;
+		kpos = transform.position;
+		kpos.y += 1;
+		kpos.z = (int)0;
+		kpos.x = kpos.x + Random.Range((float)-1.5, (float)1.5);
+		Quaternion kkaiten;
+		kkaiten = Quaternion.identity;
+		GameObject doll;
+		doll = (GameObject)Object.Instantiate(
+			kirai, 
+			kpos, 
+			kkaiten
+		);
+	}
+	
+	public new virtual void Main()
+	{
+	}
+}
