@@ -131,12 +131,12 @@ public class teki_kihon : MonoBehaviour {
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
 		Component tems_cmp = tems.GetComponent("itemspawen");
 		
-		// The count is passed before it is multiplied, so the charged-shot bonus does not reach
-		// this spawner.
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
+		// The count is passed after it is multiplied, so a charged-shot kill drops ten times as
+		// many, as in deathtype1.
 		float suuryou = 1;
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
 		Destroy(gameObject);
 	}
 	
@@ -151,12 +151,11 @@ public class teki_kihon : MonoBehaviour {
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
 		Component tems_cmp = tems.GetComponent("itemspawen");
 		
-		// As in deathtype3, the drop count is sent before the multiplier is applied.
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
-		
+		// As in deathtype3, the drop count is sent after the multiplier is applied.
 		float suuryou = 1;
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
 		Destroy(gameObject);
 	}
 
