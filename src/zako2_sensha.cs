@@ -56,9 +56,7 @@ public class zako2_sensha : MonoBehaviour {
 		if (kaku < 15) {
 			tama_utta += Time.deltaTime;
 			tama_kankaku += Time.deltaTime;
-			// tama_utta has already been increased by deltaTime above, so it is 0 here only when
-			// deltaTime is 0.
-			if(tama_kankaku > 0.2f && tama_utta == 0) {
+			if(tama_kankaku > 0.2f) {
 				GameObject SpawnBullet = ((GameObject)(Instantiate(bullet, houtou.transform.position, houtou.transform.rotation)));
 				SpawnBullet.transform.Translate(new Vector3(0, Random.Range(-0.05f, 0.05f), 0));
 				tama_kankaku = 0;
