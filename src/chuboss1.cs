@@ -70,7 +70,7 @@ public class chuboss1 : MonoBehaviour
 		animmachine();
 		// grav is a vertical velocity in units per second; phases 0-4 leave it at zero, phase 10
 		// accelerates it and phase 100 zeroes it.
-		te_hei = transform.position.y + grav * Time.deltaTime;
+		te_hei = transform.position.y - grav * Time.deltaTime;
 		temp = transform.position;
 		temp.y = te_hei;
 		transform.position = temp;
@@ -193,8 +193,8 @@ public class chuboss1 : MonoBehaviour
 		}
 		if (sct == 10)
 		{
-			// Each check fires only while falling (grav > 0 is downward here, as Update adds grav
-			// to y) and only once thanks to kaisuu, snapping to a floor 0.1 lower each time: 2.6,
+			// Each check fires only while falling (grav > 0 is downward, as Update subtracts grav
+			// from y) and only once thanks to kaisuu, snapping to a floor 0.1 lower each time: 2.6,
 			// 2.5, 2.4, then 2.299 to settle.
 			if (transform.position.y <= (float)2.60 & grav > 0 && kaisuu == 0)
 			{

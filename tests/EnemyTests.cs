@@ -3,21 +3,6 @@ using Xunit;
 
 public class EnemyTests : SceneTest
 {
-	static T Turret<T>(GameObject bullet, float x = 0, float y = 0) where T : Component
-	{
-		GameObject t = Obj("turret", null, x, y);
-		t.AddComponent<teki_kihon>();
-		Obj("shootpoint1", t, 0.5f);
-		Obj("shootpoint2", t, 0.5f, 0.2f);
-		T cmp = t.AddComponent<T>();
-		foreach (string f in new[] { "bullet1", "shootpoint1", "shootpoint2" })
-		{
-			var field = typeof(T).GetField(f);
-			field.SetValue(cmp, f == "bullet1" ? bullet : t.transform.FindChild(f).gameObject);
-		}
-		return cmp;
-	}
-
 	static dangan[] Shots() => Object.FindObjectsOfType<dangan>();
 
 	[Fact]

@@ -70,8 +70,7 @@ public abstract class SceneTest : IDisposable
 		Camera cam = Add<Camera>("Main Camera");
 		cam.gameObject.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
-		GameObject sound = Obj("sound");
-		foreach (string n in new[] { "jiki_death", "deathexplod", "quake", "boss_death" }) Add<AudioSource>(n, sound);
+		Sounds("jiki_death", "deathexplod");
 		if (path)
 		{
 			iTweenPath spawn = Add<iTweenPath>("herospawn");
@@ -108,6 +107,94 @@ public abstract class SceneTest : IDisposable
 		h.dangan2 = Bullet(10, 6);
 		h.snd_shoot1 = new AudioClip("shoot1");
 		return h;
+	}
+
+	protected static GameObject Puff()
+	{
+		GameObject p = Prefab("puff");
+		p.AddComponent<effects>().kaji = Obj("kaji", p);
+		return p;
+	}
+
+	protected static GameObject Explosion(int type)
+	{
+		GameObject p = Prefab("exp");
+		p.AddComponent<AudioSource>().isPlaying = true;
+		exp_spawner e = p.AddComponent<exp_spawner>();
+		e.type = type;
+		e.kaji = Obj("kaji", p);
+		e.exp_1 = e.exp_big = Puff();
+		e.hahen = Prefab("hahen");
+		e.exp_spn = Prefab("exp_spn");
+		e.exp_spn.AddComponent<AudioSource>().isPlaying = true;
+		e.exp_spn.AddComponent<exp_spawner>().kaji = Obj("kaji", e.exp_spn);
+		e.exp_spn.GetComponent<exp_spawner>().exp_1 = Puff();
+		return p;
+	}
+
+	/// <summary>A turret with teki_kihon, its bullet and a child for each of its shoot points.</summary>
+	protected static T Turret<T>(GameObject bullet, float x = 0, float y = 0, GameObject parent = null) where T : Component
+	{
+		GameObject t = Obj("turret", parent, x, y);
+		t.AddComponent<teki_kihon>().deathtype = 0;
+		T cmp = t.AddComponent<T>();
+		typeof(T).GetField("bullet1").SetValue(cmp, bullet);
+		foreach (var f in typeof(T).GetFields())
+			if (f.Name.StartsWith("shootpoint")) f.SetValue(cmp, Obj(f.Name, t, 0.5f));
+		return cmp;
+	}
+
+	protected static bgkamera Background()
+	{
+		bgkamera bg = Add<bgkamera>("bgcam");
+		bg.hero = GameObject.Find("hero");
+		bg.mc = Obj("mc");
+		return bg;
+	}
+
+	/// <summary>
+	/// The boss as the stage holds it: root, "kaji", "boss1_hontai" with boss1 and "core", its
+	/// turrets, missile, explosion and flash prefabs. Needs the "hero" and a background camera.
+	/// </summary>
+	protected static boss1 BossRig(GameObject root, bgkamera bg)
+	{
+		GameObject hontai = Obj("boss1_hontai", root, 0, 0, 1.5f);
+		boss1 b = hontai.AddComponent<boss1>();
+		b.oomoto = root;
+		b.kaji = Obj("kaji", root);
+		b.core = Obj("core", hontai);
+		b.core.AddComponent<teki_kihon>().deathtype = 0;
+		GameObject shot = Bullet(0, 3, "tama_enemy");
+		b.filefire = Turret<houdai_boss1a>(shot, 0, 0, hontai).gameObject;
+		b.kaenhousha1 = Turret<houdai_kihon>(shot, 0, 1, hontai).gameObject;
+		b.kaenhousha2 = Turret<houdai_kihon>(shot, 0, -1, hontai).gameObject;
+		b.mini1 = Turret<houdai_mini>(shot, 1, 1, hontai).gameObject;
+		b.mini2 = Turret<houdai_mini>(shot, 1, -1, hontai).gameObject;
+		b.mini3 = Turret<houdai_mini>(shot, -1, 1, hontai).gameObject;
+		b.mini4 = Turret<houdai_mini>(shot, -1, -1, hontai).gameObject;
+		b.prope = Obj("prope", hontai);
+		b.tail = Obj("tail", hontai);
+		b.missile = Prefab("missile");
+		b.missile.AddComponent<boss1_missile>().hontai = Obj("body", b.missile);
+		b.missile.transform.FindChild("body").gameObject.AddComponent<teki_kihon>().deathtype = 0;
+		b.exp = Explosion(0);
+		b.bgcam = bg.gameObject;
+		b.flash = Prefab("flash");
+		b.flash.AddComponent<flash>();
+		return b;
+	}
+
+	/// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
+	protected static void Until(System.Func<bool> done, float most = 20)
+	{
+		for (float t = 0; !done() && t < most; t += Dt) PlayerLoop.Run(Dt);
+		Assert.True(done());
+	}
+
+	protected static void Sounds(params string[] names)
+	{
+		GameObject sound = Obj("sound");
+		foreach (string n in names) Add<AudioSource>(n, sound);
 	}
 
 	protected static int Count<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Length;

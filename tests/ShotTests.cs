@@ -3,29 +3,6 @@ using Xunit;
 
 public class ShotTests : SceneTest
 {
-	static GameObject Puff()
-	{
-		GameObject p = Prefab("puff");
-		p.AddComponent<effects>().kaji = Obj("kaji", p);
-		return p;
-	}
-
-	static GameObject Explosion(int type)
-	{
-		GameObject p = Prefab("exp");
-		p.AddComponent<AudioSource>().isPlaying = true;
-		exp_spawner e = p.AddComponent<exp_spawner>();
-		e.type = type;
-		e.kaji = Obj("kaji", p);
-		e.exp_1 = e.exp_big = Puff();
-		e.hahen = Prefab("hahen");
-		e.exp_spn = Prefab("exp_spn");
-		e.exp_spn.AddComponent<AudioSource>().isPlaying = true;
-		e.exp_spn.AddComponent<exp_spawner>().kaji = Obj("kaji", e.exp_spn);
-		e.exp_spn.GetComponent<exp_spawner>().exp_1 = Puff();
-		return p;
-	}
-
 	static GameObject Debris()
 	{
 		GameObject p = Prefab("hahen");
