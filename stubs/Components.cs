@@ -94,13 +94,17 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one, center;
 	}
 
-	/// <summary>Moves its transform; the host is its ground and sets collisionFlags.</summary>
+	/// <summary>Moves its transform and stops on the ground, a height the host sets.</summary>
 	public class CharacterController : Collider
 	{
 		public CollisionFlags collisionFlags;
+		public float ground = float.NegativeInfinity;
 		public CollisionFlags Move(Vector3 motion)
 		{
-			transform.position += motion;
+			Vector3 p = transform.position + motion;
+			collisionFlags = p.y <= ground ? CollisionFlags.Below : CollisionFlags.None;
+			p.y = Mathf.Max(p.y, ground);
+			transform.position = p;
 			return collisionFlags;
 		}
 	}

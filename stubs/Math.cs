@@ -64,7 +64,7 @@ namespace UnityEngine
 			Vector3 na = a.normalized, nb = b.normalized;
 			Vector3 side = (nb - na * Dot(na, nb)).normalized;
 			if (ma < 1e-5f || mb < 1e-5f || side == zero) return Lerp(a, b, t);
-			float th = Angle(na, nb) * t * Mathf.Deg2Rad;
+			float th = (float)Math.Atan2(Cross(na, nb).magnitude, Dot(na, nb)) * t;
 			return (na * (float)Math.Cos(th) + side * (float)Math.Sin(th)) * (ma + (mb - ma) * t);
 		}
 
