@@ -136,7 +136,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);

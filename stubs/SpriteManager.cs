@@ -6,7 +6,6 @@ using UnityEngine;
 public class SpriteBase : MonoBehaviour
 {
 	Action<float, float, SpriteBase> resized;
-	public float width, height;
 	public Color color = Color.white;
 	public Vector3 offset;
 
@@ -14,13 +13,8 @@ public class SpriteBase : MonoBehaviour
 	public void SetOffset(Vector3 o) => offset = o;
 	public void SetSpriteResizedDelegate(Action<float, float, SpriteBase> del) => resized = del;
 
-	/// <summary>Gives the sprite a new size and tells the resize delegate.</summary>
-	public void SetSize(float w, float h)
-	{
-		width = w;
-		height = h;
-		resized?.Invoke(w, h, this);
-	}
+	/// <summary>Gives the sprite a new size: tells the resize delegate.</summary>
+	public void SetSize(float w, float h) => resized?.Invoke(w, h, this);
 }
 
 [Serializable]
@@ -41,12 +35,11 @@ public class PackedSprite : SpriteBase
 	/// <summary>The clip last asked for, whether or not the sprite holds it, and how it plays.</summary>
 	public string playingAnim { get; private set; }
 	public bool reversed { get; private set; }
-	public int startFrame { get; private set; }
 
+	/// <summary>Clips have a length, not frames, so each plays from its start.</summary>
 	public void PlayAnim(string name, int frame)
 	{
 		playingAnim = name;
-		startFrame = frame;
 		reversed = paused = false;
 		elapsed = 0;
 		clip = Array.Find(animations, a => a.name == name);
