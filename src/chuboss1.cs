@@ -53,11 +53,12 @@ public class chuboss1 : MonoBehaviour
 		ten_ue = (float)4.89;
 		temphen.y = ten_ue;
 		transform.position = temphen;
-		stage = (stage_sinkou_1)stage_sinkou.GetComponent("stage_sinkou_1");
+		stage = stage_sinkou.GetComponent("stage_sinkou_1");
+		if (stage == null) stage = stage_sinkou.GetComponent("stage_sinkou_2");
 	}
 	
 	public GameObject stage_sinkou;
-	public stage_sinkou_1 stage;
+	public Component stage;
 	private float movetenkan;
 	private float movesokudo;
 	public virtual void Update()
@@ -367,7 +368,7 @@ public class chuboss1 : MonoBehaviour
 		{
 			// Signals the stage controller to move on; stage is set in letsgo, which phase 0
 			// always ran first.
-			stage.grd = 9999;
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(stage, "grd", 9999);
 			Vector3 exppos_atama;
 			Quaternion expkaiten_atama;
 			GameObject boku_atama;

@@ -3,13 +3,6 @@ using Xunit;
 
 public class BossTests : SceneTest
 {
-	static GameObject Mine()
-	{
-		GameObject m = Prefab("kirai");
-		m.AddComponent<chuboss_kirai>().nakami = Obj("nakami", m);
-		return m;
-	}
-
 	static float Y(Component c) => c.transform.position.y;
 
 	[Fact]
@@ -21,21 +14,8 @@ public class BossTests : SceneTest
 		stage_sinkou_1 stage = stageObj.AddComponent<stage_sinkou_1>();
 		stageObj.SetActiveRecursively(false);
 		bgkamera bg = Background();
-		chuboss1 c = Add<chuboss1>("chuboss1_hontai");
-		c.atama = Obj("SHT_atama", c.gameObject);
-		teki_kihon head = c.atama.AddComponent<teki_kihon>();
-		head.deathtype = 0;
-		c.changeanim = c.atama.AddComponent<PackedSprite>();
-		c.te_hidari = Add<Animation>("hidarite", c.gameObject).gameObject;
-		c.te_migi = Add<Animation>("migite", c.gameObject).gameObject;
-		c.expspawner = Explosion(0);
-		c.hahenspawner = Prefab("hahen_spawner");
-		c.hahenspawner.AddComponent<hahen_spawner>().hahen = Prefab("hahen");
-		c.flash = Prefab("flash");
-		c.flash.AddComponent<flash>();
-		c.bgcam = bg.gameObject;
-		c.stage_sinkou = stageObj;
-		c.kirai = Mine();
+		chuboss1 c = MidBossRig(null, stageObj, bg);
+		teki_kihon head = c.atama.GetComponent<teki_kihon>();
 		ashi_anim ashi = Add<ashi_anim>("ashi", c.gameObject);
 		ashi.oya = Add<Animation>("atama", c.gameObject).gameObject;
 		ashi.oya_nou = c.gameObject;

@@ -184,6 +184,33 @@ public abstract class SceneTest : IDisposable
 		return b;
 	}
 
+	protected static GameObject Mine()
+	{
+		GameObject m = Prefab("kirai");
+		m.AddComponent<chuboss_kirai>().nakami = Obj("nakami", m);
+		return m;
+	}
+
+	/// <summary>The mid-boss body under its root, with its head at atama_0/SHT_atama as the stages find it.</summary>
+	protected static chuboss1 MidBossRig(GameObject root, GameObject stage, bgkamera bg)
+	{
+		chuboss1 c = Add<chuboss1>("chuboss1_hontai", root);
+		c.atama = Obj("SHT_atama", Obj("atama_0", c.gameObject));
+		c.atama.AddComponent<teki_kihon>().deathtype = 0;
+		c.changeanim = c.atama.AddComponent<PackedSprite>();
+		c.te_hidari = Add<Animation>("hidarite", c.gameObject).gameObject;
+		c.te_migi = Add<Animation>("migite", c.gameObject).gameObject;
+		c.expspawner = Explosion(0);
+		c.hahenspawner = Prefab("hahen_spawner");
+		c.hahenspawner.AddComponent<hahen_spawner>().hahen = Prefab("hahen");
+		c.flash = Prefab("flash");
+		c.flash.AddComponent<flash>();
+		c.bgcam = bg.gameObject;
+		c.stage_sinkou = stage;
+		c.kirai = Mine();
+		return c;
+	}
+
 	/// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
 	protected static void Until(System.Func<bool> done, float most = 20)
 	{

@@ -75,7 +75,7 @@ public class StageTests : SceneTest
 	public void StageRunsItsSectionsHoldsAtBothBossesAndLoadsTheNext(Type type, string next)
 	{
 		Obj("hero", null, -4);
-		Sounds("deathexplod", "boss_death");
+		Sounds("deathexplod", "boss_death", "quake");
 		var stage = (MonoBehaviour)Obj("stage").AddComponent(type);
 		void Set(string field, object v) => type.GetField(field).SetValue(stage, v);
 		int Sct() => (int)type.GetField("sct").GetValue(stage);
@@ -85,13 +85,15 @@ public class StageTests : SceneTest
 			if (i != 6) Set("section_" + i, sections[i] = Obj("section" + i));
 			Set("section_" + i + "_time", 1f);
 		}
+		Set("section_5_time", 60f);
 		if (type == typeof(stage_sinkou_1)) Set("nextlevel", next);
 		GameObject mid = Obj("chuboss", sections[4]);
-		teki_kihon head = Obj("SHT_atama", Obj("atama_0", Obj("chuboss1_hontai", mid))).AddComponent<teki_kihon>();
-		head.deathtype = 0;
+		bgkamera bg = Background();
+		chuboss1 c = MidBossRig(mid, stage.gameObject, bg);
+		teki_kihon head = c.atama.GetComponent<teki_kihon>();
 		Set("chuboss_kidou", mid);
 		GameObject bossRoot = Obj("boss");
-		boss1 boss = BossRig(bossRoot, Background());
+		boss1 boss = BossRig(bossRoot, bg);
 		Set("boss_kidou", bossRoot);
 
 		Seconds(0.5f);
@@ -107,7 +109,11 @@ public class StageTests : SceneTest
 		PlayerLoop.Run(Dt, 2);
 		Assert.Equal(5, Sct());
 		Assert.False(bossRoot.activeSelf);
-		Seconds(2.5f);
+		Until(() => c == null);
+		PlayerLoop.Run(Dt);
+		Assert.Equal(6, Sct());
+		Assert.Single(GameObject.Find("sound/boss_death").audio.played);
+		Seconds(1.5f);
 		Assert.Equal(7, Sct());
 		Assert.True(bossRoot.activeSelf);
 		Seconds(3.5f);
