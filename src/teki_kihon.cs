@@ -226,7 +226,7 @@ public class teki_kihon : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Handles single hits from the player's bullets and contact with the ship.
+	/// Handles single hits from the player's bullets.
 	/// </summary>
 	public virtual
 	void OnTriggerEnter(Collider aite)
@@ -282,13 +282,6 @@ public class teki_kihon : MonoBehaviour {
 			}
 			// The bullet's angle orients the death effects so they follow the shot direction.
 			damagerol = aite.transform.rotation.eulerAngles.z;
-		}
-		if (aite.gameObject.tag == "hero")
-		{
-			heromove herocmp = (heromove)(aite.gameObject.GetComponent("heromove"));
-			// Setting the ship's timer to 3 puts it into its blinking invulnerable phase, so
-			// touching an enemy does not kill it from this side.
-			herocmp.death_ignore = 3;
 		}
 	
 	}

@@ -146,6 +146,7 @@ public class PlayerTests : SceneTest
 	[Fact]
 	public void HitsCountOnlyWhenVulnerableAndFromLivingEnemies()
 	{
+		teki_kihon first = Enemy(9);
 		heromove h = HeroRig(false);
 		GameObject shot = EnemyShot(0);
 		PlayerLoop.Run(Dt);
@@ -153,24 +154,29 @@ public class PlayerTests : SceneTest
 		Assert.True(h.zk1.activeSelf && h.zk2.activeSelf);
 		Object.Destroy(shot);
 		h.death_ignore = 0;
-		var dying = Add<teki_kihon>("dying");
-		dying.gameObject.tag = "enemy";
-		dying.gameObject.AddComponent<Collider>();
+		teki_kihon dying = Enemy(0);
 		dying.life = 0;
 		PlayerLoop.Run(Dt);
 		Assert.Equal(3, h.zanki);
 		Object.Destroy(dying.gameObject);
-		h.death_ignore = 0;
-		var enemy = Add<teki_kihon>("enemy");
-		enemy.gameObject.tag = "enemy";
-		enemy.gameObject.AddComponent<Collider>();
-		PlayerLoop.Run(Dt, 2);
-		Assert.Equal(2, h.zanki);
+		// A living enemy's touch costs a life and starts the death, whichever collider the scene holds first.
+		foreach (teki_kihon enemy in new[] { first, Enemy(9) })
+		{
+			h.death_ignore = 0;
+			PlayerLoop.Run(Dt);
+			enemy.transform.position = h.transform.position;
+			PlayerLoop.Run(Dt);
+			Assert.Equal(10, h.death_ignore);
+			PlayerLoop.Run(Dt);
+			Assert.False(h.onoff.activeSelf);
+			Object.Destroy(enemy.gameObject);
+		}
+		Assert.Equal(1, h.zanki);
+		Assert.False(h.zk1.activeSelf || h.zk2.activeSelf);
+		h.zanki = 2;
+		PlayerLoop.Run(Dt);
 		Assert.True(h.zk1.activeSelf);
 		Assert.False(h.zk2.activeSelf);
-		h.zanki = 1;
-		PlayerLoop.Run(Dt);
-		Assert.False(h.zk1.activeSelf || h.zk2.activeSelf);
 	}
 
 	[Fact]

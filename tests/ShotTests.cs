@@ -81,7 +81,7 @@ public class ShotTests : SceneTest
 	}
 
 	[Fact]
-	public void DamageFlashesDrainsUnderBombsPlaysDeadAndSparesTouchingHero()
+	public void DamageFlashesDrainsUnderBombsAndPlaysDead()
 	{
 		teki_kihon enemy = Enemy(0.6f);
 		enemy.chikasprite = Add<Renderer>("sprite", enemy.gameObject).gameObject;
@@ -111,12 +111,6 @@ public class ShotTests : SceneTest
 		Seconds(0.3f);
 		Assert.Equal(Color.black, m.GetColor("_Color"));
 		Assert.Equal(Color.grey, m.GetColor("_Emission"));
-
-		heromove hero = BareHero(0.6f);
-		hero.gameObject.tag = "hero";
-		hero.gameObject.AddComponent<Collider>().isTrigger = true;
-		PlayerLoop.Run(Dt);
-		Assert.Equal(3, hero.death_ignore);
 	}
 
 	[Theory]
