@@ -12,13 +12,13 @@ public class scorecounter : MonoBehaviour
 	public virtual void  gettarget ()
 	{
 		target = GameObject.Find("hero");
-		targetcmp = (heromove)target.GetComponent("heromove");
+		if (target != null) targetcmp = (heromove)target.GetComponent("heromove");
 	}
 	
 	public virtual void  getgod ()
 	{
 		god = GameObject.FindWithTag("god");
-		godcmp = (godd)god.GetComponent("godd");
+		if (god != null) godcmp = (godd)god.GetComponent("godd");
 	}
 
 	// Update is called once per frame

@@ -148,12 +148,13 @@ public class stage_sinkou_1 : MonoBehaviour {
 			};
 		};
 		if (sct == 4) {
-			// The mid-boss section is activated only on its first frame, when grd is 0. If section
-			// 3 ends in the same frame, section 4 is entered with grd at 0, so this still runs.
+			// The mid-boss and its section are activated only on the first frame, when grd is 0. If
+			// section 3 ends in the same frame, section 4 is entered with grd at 0, so this still runs.
 			if (grd == 0) {
 				if (section_4 != null) {
 					section_4.SetActiveRecursively(true);
 				};
+				chuboss_kidou.SetActiveRecursively(true);
 			};
 			if (chubosscmp.dead > 0) {
 				resetsct(5);

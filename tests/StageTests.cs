@@ -87,7 +87,7 @@ public class StageTests : SceneTest
 		}
 		Set("section_5_time", 60f);
 		if (type == typeof(stage_sinkou_1)) Set("nextlevel", next);
-		GameObject mid = Obj("chuboss", sections[4]);
+		GameObject mid = Obj("chuboss");
 		bgkamera bg = Background();
 		chuboss1 c = MidBossRig(mid, stage.gameObject, bg);
 		teki_kihon head = c.atama.GetComponent<teki_kihon>();
