@@ -105,7 +105,7 @@ public virtual void Update (){
   if(sct == 3){if(section_3 != null)section_3.SetActiveRecursively(true); if (grd > section_3_time){resetsct(4);}}
 
   //中ボス倒すまで進まない
-  if(sct == 4){ if(grd == 0 && section_4 != null)section_4.SetActiveRecursively(true); if(grd == 0)chuboss_kidou.SetActiveRecursively(true); if(chubosscmp.dead > 0){resetsct(5);}}
+  if(sct == 4){ if(grd == 0){if(section_4 != null)section_4.SetActiveRecursively(true); chuboss_kidou.SetActiveRecursively(true);} if(chubosscmp.dead > 0){resetsct(5);}}
   //ここまで
 
   if(sct == 5){if(section_5 != null)section_5.SetActiveRecursively(true); if (grd > section_5_time){resetsct(6);}}
