@@ -83,7 +83,7 @@ public class heromove : MonoBehaviour {
 		float tekiiji2 = Camera.mainCamera.WorldToScreenPoint(transform.position).z;
 		Vector3 mousepoint = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, tekiiji2));
 		moucursor.transform.position = mousepoint;
-		Quaternion kakudo = Quaternion.Euler(0, 0, zkakudo((transform.position), (mousepoint)));
+		Quaternion kakudo = Quaternion.Euler(0, 0, zkakudo(transform.position, mousepoint));
 		kijuu.transform.rotation = kakudo;
 		
 		if (Input.GetButton("Fire1") && canmove == 0)
@@ -144,10 +144,10 @@ public class heromove : MonoBehaviour {
 	/// straight down gives 270.
 	/// </summary>
 	public virtual
-	float zkakudo(object pos1, object pos2)
+	float zkakudo(Vector3 pos1, Vector3 pos2)
 	{
-		object henou = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", pos2, pos1);
-		Vector2 jmen = new Vector2(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(henou, "x")), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityScript.Lang.UnityRuntimeServices.GetProperty(henou, "y")));
+		Vector3 henou = pos2 - pos1;
+		Vector2 jmen = new Vector2(henou.x, henou.y);
 		Vector2 jyyoko = new Vector2(1, 0);
 		float kakudoz = Vector2.Angle(jmen, jyyoko);
 		// Vector2.Angle is unsigned, so the cross product sign is used to select the lower half.

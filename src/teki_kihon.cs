@@ -80,16 +80,16 @@ public class teki_kihon : MonoBehaviour {
 		Quaternion rol = Quaternion.Euler(0, 0, damagerol);
 		GameObject effobj = (GameObject)(Instantiate(exp_spawner, itemoffset.transform.position, rol));
 		GameObject effobj2 = (GameObject)(Instantiate(hahen_spawner, itemoffset.transform.position, rol));
-		Component itemcmp = effobj.GetComponent("exp_spawner");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(itemcmp, "type", 1);
+		exp_spawner itemcmp = (exp_spawner)effobj.GetComponent("exp_spawner");
+		itemcmp.type = 1;
 		
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
-		Component tems_cmp = tems.GetComponent("itemspawen");
+		itemspawen tems_cmp = (itemspawen)tems.GetComponent("itemspawen");
 		float suuryou = 1;
 		// A kill by a charged shot (damagetype 100) multiplies the drop, e.g. 10 items become 100.
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
+		tems_cmp.spawnkazu = item_suten;
 		
 		Destroy(gameObject);
 
@@ -105,17 +105,17 @@ public class teki_kihon : MonoBehaviour {
 		Quaternion rol = Quaternion.Euler(0, 0, damagerol);
 		GameObject effobj = (GameObject)(Instantiate(exp_spawner, itemoffset.transform.position, rol));
 		GameObject effobj2 = (GameObject)(Instantiate(hahen_spawner, itemoffset.transform.position, rol));
-		Component itemcmp = effobj.GetComponent("exp_spawner");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(itemcmp, "type", 1);
+		exp_spawner itemcmp = (exp_spawner)effobj.GetComponent("exp_spawner");
+		itemcmp.type = 1;
 		
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
-		Component tems_cmp = tems.GetComponent("itemspawen");
+		itemspawen tems_cmp = (itemspawen)tems.GetComponent("itemspawen");
 		
 		
 		float suuryou = 1;
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
+		tems_cmp.spawnkazu = item_suten;
 	}
 	
 	
@@ -129,14 +129,14 @@ public class teki_kihon : MonoBehaviour {
 		Component itemcmp = effobj.GetComponent("effects");
 		
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
-		Component tems_cmp = tems.GetComponent("itemspawen");
+		itemspawen tems_cmp = (itemspawen)tems.GetComponent("itemspawen");
 		
 		// The count is passed after it is multiplied, so a charged-shot kill drops ten times as
 		// many, as in deathtype1.
 		float suuryou = 1;
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
+		tems_cmp.spawnkazu = item_suten;
 		Destroy(gameObject);
 	}
 	
@@ -149,13 +149,13 @@ public class teki_kihon : MonoBehaviour {
 		Component itemcmp = effobj.GetComponent("effects");
 		
 		GameObject tems = (GameObject)(Instantiate(item_spawner, itemoffset.transform.position, Quaternion.identity));
-		Component tems_cmp = tems.GetComponent("itemspawen");
+		itemspawen tems_cmp = (itemspawen)tems.GetComponent("itemspawen");
 		
 		// As in deathtype3, the drop count is sent after the multiplier is applied.
 		float suuryou = 1;
 		if (damagetype == 100) suuryou = 10;
 		item_suten = (int)(item_suten * suuryou);
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(tems_cmp, "spawnkazu", item_suten);
+		tems_cmp.spawnkazu = item_suten;
 		Destroy(gameObject);
 	}
 
