@@ -18,9 +18,9 @@ public class chuboss1 : MonoBehaviour
 	public GameObject flash;
 	public chuboss1()
 	{
-		kirai_spd = (float)0.9;
-		movetenkan = (float)1.5;
-		movesokudo = (int)3;
+		kirai_spd = 0.9f;
+		movetenkan = 1.5f;
+		movesokudo = 3;
 	}
 	
 	public GameObject bgcam;
@@ -44,13 +44,13 @@ public class chuboss1 : MonoBehaviour
 		// Death and damage are read from the head's teki_kihon, so this must run before
 		// animmachine or Update dereference chubosscnt.
 		chubosscnt = (teki_kihon)atama.gameObject.GetComponent("teki_kihon");
-		te_hidari.animation["hidarite"].time = (float)0.8;
+		te_hidari.animation["hidarite"].time = 0.8f;
 		float ten_ue;
 		Vector3 temphen;
 		// Starts the body at y = 4.89, above its resting height; the later steps lower it from
 		// there.
 		temphen = transform.position;
-		ten_ue = (float)4.89;
+		ten_ue = 4.89f;
 		temphen.y = ten_ue;
 		transform.position = temphen;
 		stage = stage_sinkou.GetComponent("stage_sinkou_1");
@@ -65,8 +65,8 @@ public class chuboss1 : MonoBehaviour
 	{
 		float te_hei;
 		Vector3 temp;
-		te_hidari.animation["hidarite"].speed = (float)animbai;
-		te_migi.animation["migite"].speed = (float)animbai;
+		te_hidari.animation["hidarite"].speed = animbai;
+		te_migi.animation["migite"].speed = animbai;
 		statemachine();
 		animmachine();
 		// grav is a vertical velocity in units per second; phases 0-4 leave it at zero, phase 10
@@ -79,7 +79,7 @@ public class chuboss1 : MonoBehaviour
 		// being reset to the start of the death sequence every frame.
 		if (chubosscnt.dead > 0 & sct < 10000)
 		{
-			resetsct((int)10000);
+			resetsct(10000);
 		}
 		bgcamcmp = (bgkamera)bgcam.GetComponent("bgkamera");
 	}
@@ -90,36 +90,36 @@ public class chuboss1 : MonoBehaviour
 	/// </summary>
 	public virtual void animmachine()
 	{
-		animtype = (int)0;
+		animtype = 0;
 		if (chubosscnt.damage > 0)
 		{
-			animtype = (int)10;
+			animtype = 10;
 		}
 		if (chubosscnt.dead > 0)
 		{
-			animtype = (int)100;
+			animtype = 100;
 		}
 		if (animtype == 0 && animtype != animnow)
 		{
 			changeanim.PlayAnim("still");
-			animnow = (int)animtype;
+			animnow = animtype;
 		}
 		if (animtype == 10 && animtype != animnow)
 		{
 			changeanim.PlayAnim("attacked");
-			animnow = (int)animtype;
+			animnow = animtype;
 		}
 		if (animtype == 100 && animtype != animnow)
 		{
 			changeanim.PlayAnim("dead");
-			animnow = (int)animtype;
+			animnow = animtype;
 		}
 	}
 	
 	public virtual void resetsct(int section)
 	{
-		sct = (int)section;
-		grd = (int)0;
+		sct = section;
+		grd = 0;
 	}
 	
 	public virtual void statemachine()
@@ -135,7 +135,7 @@ public class chuboss1 : MonoBehaviour
 		}
 		// Shaking descent: drops of 1, 0.8, 0.2, 0.2, 0.2 spaced 2, 0.8, 0.8, 0.3, 0.3 s apart
 		// take the body from 4.89 to about 2.49, each with a quake sound.
-		if (sct == 0 && grd > (int)2)
+		if (sct == 0 && grd > 2)
 		{
 			float new_y2;
 			Vector3 temp6;
@@ -144,145 +144,145 @@ public class chuboss1 : MonoBehaviour
 			temp6.y = new_y2;
 			transform.position = temp6;
 			GameObject.Find("sound/quake").audio.Play();
-			resetsct((int)1);
+			resetsct(1);
 		}
-		if (sct == 1 && grd > (float)0.8)
+		if (sct == 1 && grd > 0.8f)
 		{
 			float new_y3;
 			Vector3 temp7;
-			new_y3 = transform.position.y - (float)0.8;
+			new_y3 = transform.position.y - 0.8f;
 			temp7 = transform.position;
 			temp7.y = new_y3;
 			transform.position = temp7;
 			GameObject.Find("sound/quake").audio.Play();
-			resetsct((int)2);
+			resetsct(2);
 		}
-		if (sct == 2 && grd > (float)0.8)
+		if (sct == 2 && grd > 0.8f)
 		{
 			float new_y4;
 			Vector3 temp8;
-			new_y4 = transform.position.y - (float)0.2;
+			new_y4 = transform.position.y - 0.2f;
 			temp8 = transform.position;
 			temp8.y = new_y4;
 			transform.position = temp8;
 			GameObject.Find("sound/quake").audio.Play();
-			resetsct((int)3);
+			resetsct(3);
 		}
-		if (sct == 3 && grd > (float)0.3)
+		if (sct == 3 && grd > 0.3f)
 		{
 			float new_y5;
 			Vector3 temp9;
-			new_y5 = transform.position.y - (float)0.2;
+			new_y5 = transform.position.y - 0.2f;
 			temp9 = transform.position;
 			temp9.y = new_y5;
 			transform.position = temp9;
 			GameObject.Find("sound/quake").audio.Play();
-			resetsct((int)4);
+			resetsct(4);
 		}
-		if (sct == 4 && grd > (float)0.3)
+		if (sct == 4 && grd > 0.3f)
 		{
 			float new_y6;
 			Vector3 temp10;
-			new_y6 = transform.position.y - (float)0.2;
+			new_y6 = transform.position.y - 0.2f;
 			temp10 = transform.position;
 			temp10.y = new_y6;
 			transform.position = temp10;
 			GameObject.Find("sound/quake").audio.Play();
 			// Launches the bob upward at 5 units/s; phase 10 pulls it back down at 6 units/s².
-			grav = (float)-5;
-			resetsct((int)10);
+			grav = -5;
+			resetsct(10);
 		}
 		if (sct == 10)
 		{
 			// Each check fires only while falling (grav > 0 is downward, as Update subtracts grav
 			// from y) and only once thanks to kaisuu, snapping to a floor 0.1 lower each time: 2.6,
 			// 2.5, 2.4, then 2.299 to settle.
-			if (transform.position.y <= (float)2.60 & grav > 0 && kaisuu == 0)
+			if (transform.position.y <= 2.60f & grav > 0 && kaisuu == 0)
 			{
 				float new_y7;
 				Vector3 temp11;
-				grav = (int)-3;
+				grav = -3;
 				kaisuu++;
-				new_y7 = (float)2.6;
+				new_y7 = 2.6f;
 				temp11 = transform.position;
 				temp11.y = new_y7;
 				transform.position = temp11;
 			}
-			if (transform.position.y <= (float)2.5 & grav > 0 && kaisuu == 1)
+			if (transform.position.y <= 2.5f & grav > 0 && kaisuu == 1)
 			{
 				float new_y8;
 				Vector3 temp12;
-				grav = (int)-2;
+				grav = -2;
 				kaisuu++;
-				new_y8 = (float)2.5;
+				new_y8 = 2.5f;
 				temp12 = transform.position;
 				temp12.y = new_y8;
 				transform.position = temp12;
 			}
-			if (transform.position.y <= (float)2.40 & grav > 0 && kaisuu == 2)
+			if (transform.position.y <= 2.40f & grav > 0 && kaisuu == 2)
 			{
 				float new_y9;
 				Vector3 temp13;
-				grav = (int)-2;
+				grav = -2;
 				kaisuu++;
-				new_y9 = (float)2.4;
+				new_y9 = 2.4f;
 				temp13 = transform.position;
 				temp13.y = new_y9;
 				transform.position = temp13;
 			}
-			if (transform.position.y <= (float)2.30 & grav > 0 && kaisuu == 3)
+			if (transform.position.y <= 2.30f & grav > 0 && kaisuu == 3)
 			{
 				float new_y10;
 				Vector3 temp14;
-				grav = (int)0;
+				grav = 0;
 				// Settles just below 2.3 with grav zero so the previous bounce test cannot match
 				// again.
-				new_y10 = (float)2.299;
+				new_y10 = 2.299f;
 				temp14 = transform.position;
 				temp14.y = new_y10;
 				transform.position = temp14;
-				resetsct((int)100);
+				resetsct(100);
 			}
 			// After one second of bobbing the arms start speeding up toward 1.5x and the arm
 			// cross-fade is requested through astate.
-			if (grd > (int)1)
+			if (grd > 1)
 			{
-				animbai += (float)1.5 * Time.deltaTime;
-				animbai = Mathf.Min(animbai, (float)1.5);
+				animbai += 1.5f * Time.deltaTime;
+				animbai = Mathf.Min(animbai, 1.5f);
 			}
-			if (grd > (int)1)
+			if (grd > 1)
 			{
-				astate = (int)1;
+				astate = 1;
 			}
 			grav += 6 * Time.deltaTime;
 		}
 		if (sct == 100)
 		{
-			animbai += (float)1.5 * Time.deltaTime;
-			animbai = Mathf.Min(animbai, (float)1.5);
-			grav = (int)0;
+			animbai += 1.5f * Time.deltaTime;
+			animbai = Mathf.Min(animbai, 1.5f);
+			grav = 0;
 			kirai_hindo += Time.deltaTime;
 			if (kirai_hindo > kirai_spd)
 			{
 				shootkirai();
-				kirai_hindo = (int)0;
+				kirai_hindo = 0;
 			}
 			movetenkan -= Time.deltaTime;
 			if (movetenkan < 0)
 			{
 				// Random.Range with two ints excludes the max, so movesokudo is 0 or 1: 0 moves
 				// left, 1 moves right, 3 units/s, for a random 0.5-3 s.
-				movesokudo = Random.Range((int)0, (int)2);
-				movetenkan = Random.Range((float)0.5, (int)3);
+				movesokudo = Random.Range(0, 2);
+				movetenkan = Random.Range(0.5f, 3);
 			}
 			movekyori_taki = 3 * Time.deltaTime;
-			if (movesokudo >= (int)1)
+			if (movesokudo >= 1)
 			{
 				movekyori_taki = 3 * Time.deltaTime;
 			}
-			if (movesokudo < (int)1)
+			if (movesokudo < 1)
 			{
-				movekyori_taki = (int)-3 * Time.deltaTime;
+				movekyori_taki = -3 * Time.deltaTime;
 			}
 			new_x = transform.position.x + movekyori_taki;
 			temp4 = transform.position;
@@ -290,20 +290,20 @@ public class chuboss1 : MonoBehaviour
 			transform.position = temp4;
 			// Keeps the drift between x = -1 and x = 2; at an edge it stays pinned until the
 			// random direction flips.
-			new_x2 = Mathf.Clamp(transform.position.x, (int)-1, (int)2);
+			new_x2 = Mathf.Clamp(transform.position.x, -1, 2);
 			temp5 = transform.position;
 			temp5.x = new_x2;
 			transform.position = temp5;
 		}
 		if (sct == 10000)
 		{
-			if (grd == (int)0)
+			if (grd == 0)
 			{
 				// grd is zero only on the first frame of this phase, so the flash spawns once.
 				Object.Instantiate(this.flash, Vector3.zero, Quaternion.identity);
 			}
-			animbai += (float)1.5 * Time.deltaTime;
-			animbai = Mathf.Min(animbai, (int)8);
+			animbai += 1.5f * Time.deltaTime;
+			animbai = Mathf.Min(animbai, 8);
 			float new_z;
 			Vector3 temp15;
 			new_z = transform.position.z + 3 * Time.deltaTime;
@@ -312,23 +312,23 @@ public class chuboss1 : MonoBehaviour
 			transform.position = temp15;
 			float new_y11;
 			Vector3 temp16;
-			new_y11 = transform.position.y + (float)0.5 * Time.deltaTime;
+			new_y11 = transform.position.y + 0.5f * Time.deltaTime;
 			temp16 = transform.position;
 			temp16.y = new_y11;
 			transform.position = temp16;
 			float new_x3;
 			Vector3 temp17;
-			new_x3 = transform.position.x + (float)0.5 * Time.deltaTime;
+			new_x3 = transform.position.x + 0.5f * Time.deltaTime;
 			temp17 = transform.position;
 			temp17.x = new_x3;
 			transform.position = temp17;
 			// About every 0.06 s, a random explosion plus debris within ±3 units on each axis
 			// while the body drifts away, for 5 s.
-			if (bakuha_hindo > (float)0.06)
+			if (bakuha_hindo > 0.06f)
 			{
 				GameObject boku;
 				float hani;
-				hani = (int)3;
+				hani = 3;
 				Vector3 exppos;
 				Quaternion expkaiten;
 				exppos = transform.position + new Vector3(Random.Range(
@@ -341,7 +341,7 @@ public class chuboss1 : MonoBehaviour
 					-	hani, 
 					hani
 				));
-				expkaiten = Quaternion.Euler(0, 0, Random.Range((int)0, (int)360));
+				expkaiten = Quaternion.Euler(0, 0, Random.Range(0, 360));
 				boku = (GameObject)Object.Instantiate(
 					expspawner, 
 					exppos, 
@@ -350,18 +350,18 @@ public class chuboss1 : MonoBehaviour
 				exp_spawner cmp4;
 				cmp4 = null;
 				cmp4 = (exp_spawner)boku.GetComponent("exp_spawner");
-				cmp4.type = (int)1;
+				cmp4.type = 1;
 				boku = (GameObject)Object.Instantiate(
 					hahenspawner, 
 					exppos, 
 					expkaiten
 				);
-				bakuha_hindo = (int)0;
+				bakuha_hindo = 0;
 			}
 			bakuha_hindo += Time.deltaTime;
-			if (grd > (int)5)
+			if (grd > 5)
 			{
-				resetsct((int)10001);
+				resetsct(10001);
 			}
 		}
 		if (sct == 10001)
@@ -374,23 +374,23 @@ public class chuboss1 : MonoBehaviour
 			GameObject boku_atama;
 			exp_spawner cmp5;
 			exppos_atama = transform.position;
-			expkaiten_atama = Quaternion.Euler(0, 0, (int)90);
+			expkaiten_atama = Quaternion.Euler(0, 0, 90);
 			boku_atama = (GameObject)Object.Instantiate(
 				expspawner, 
 				exppos_atama, 
 				expkaiten_atama
 			);
 			cmp5 = (exp_spawner)boku_atama.GetComponent("exp_spawner");
-			cmp5.type = (int)100;
+			cmp5.type = 100;
 			// Final large explosion and camera shake before the boss removes itself.
-			bgcamcmp.haba = (int)20;
+			bgcamcmp.haba = 20;
 			GameObject.Find("sound/boss_death").audio.Play();
 			Object.Destroy(gameObject);
 		}
 		// astate goes 1 to 10 so the cross-fade starts only once.
 		if (astate == 1)
 		{
-			astate = (int)10;
+			astate = 10;
 			udestartanim();
 		}
 		grd += Time.deltaTime;
@@ -398,8 +398,8 @@ public class chuboss1 : MonoBehaviour
 	
 	public virtual void udestartanim()
 	{
-		te_migi.animation.CrossFade("migite", (int)3);
-		te_hidari.animation.CrossFade("hidarite", (int)3);
+		te_migi.animation.CrossFade("migite", 3);
+		te_hidari.animation.CrossFade("hidarite", 3);
 	}
 	
 	public GameObject kirai;
@@ -411,8 +411,8 @@ public class chuboss1 : MonoBehaviour
 		Vector3 kpos;
 		kpos = transform.position;
 		kpos.y += 1;
-		kpos.z = (int)0;
-		kpos.x = kpos.x + Random.Range((float)-1.5, (float)1.5);
+		kpos.z = 0;
+		kpos.x = kpos.x + Random.Range(-1.5f, 1.5f);
 		Quaternion kkaiten;
 		kkaiten = Quaternion.identity;
 		GameObject doll;

@@ -12,14 +12,14 @@ public class chuboss_kirai : MonoBehaviour
 	{
 		// Random sideways drift of up to 2 units/s, fixed for the mine's life.
 		spd = Random.Range(
-			(float)-2, 
-			(float)2
+			-2f, 
+			2f
 		);
 	}
 	
 	public chuboss_kirai()
 	{
-		grav = (int)3;
+		grav = 3;
 	}
 	
 	public float spd;
@@ -27,7 +27,7 @@ public class chuboss_kirai : MonoBehaviour
 	public virtual void Update()
 	{
 		grav -= 9 * Time.deltaTime;
-		grav = Mathf.Max(grav, (float)-5);
+		grav = Mathf.Max(grav, -5);
 		float new_y;
 		Vector3 temp;
 		new_y = transform.position.y + grav * Time.deltaTime;
@@ -44,41 +44,41 @@ public class chuboss_kirai : MonoBehaviour
 		// it in the same flight.
 		if (haneta == 0 & grav < 0)
 		{
-			if (transform.position.y < (float)-3.40)
+			if (transform.position.y < -3.40f)
 			{
 				float new_y2;
 				Vector3 temp3;
-				new_y2 = (float)-3.4;
+				new_y2 = -3.4f;
 				temp3 = transform.position;
 				temp3.y = new_y2;
 				transform.position = temp3;
-				grav = (int)4;
-				haneta = (int)1;
+				grav = 4;
+				haneta = 1;
 			}
 		}
 		if (haneta == 1 & grav < 0)
 		{
-			if (transform.position.y < (float)-3.40)
+			if (transform.position.y < -3.40f)
 			{
 				float new_y3;
 				Vector3 temp4;
-				new_y3 = (float)-3.4;
+				new_y3 = -3.4f;
 				temp4 = transform.position;
 				temp4.y = new_y3;
 				transform.position = temp4;
-				grav = (int)2;
-				haneta = (int)2;
+				grav = 2;
+				haneta = 2;
 			}
 		}
 		if (haneta == 2 & grav < 0)
 		{
-			if (transform.position.y < (int)-5)
+			if (transform.position.y < -5)
 			{
 				Object.Destroy(gameObject);
 			}
 		}
 		// Spins only the inner visual, leaving the mine's own transform unrotated.
-		nakami.transform.Rotate(0, 0, (int)320 * Time.deltaTime);
+		nakami.transform.Rotate(0, 0, 320 * Time.deltaTime);
 	}
 	
 	public new virtual void Main()

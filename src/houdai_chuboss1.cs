@@ -166,10 +166,10 @@ public class houdai_chuboss1 : MonoBehaviour
 	
 	public new virtual void resetsct(int section)
 	{
-		sct = (int)section;
-		shootkankaku = (float)0;
+		sct = section;
+		shootkankaku = 0;
 		sflag = false;
-		grd = (float)0;
+		grd = 0;
 	}
 	
 	/// <summary>
@@ -179,9 +179,9 @@ public class houdai_chuboss1 : MonoBehaviour
 	public virtual void dream_houdai()
 	{
 		var ok = true;
-		if (sct == 0 & grd > (float)1.5)
+		if (sct == 0 & grd > 1.5f)
 		{
-			resetsct((int)1);
+			resetsct(1);
 		}
 		if (sct == 1)
 		{
@@ -196,11 +196,11 @@ public class houdai_chuboss1 : MonoBehaviour
 				rolspd
 			) == ok)
 			{
-				resetsct((int)2);
+				resetsct(2);
 			}
-			if (grd > (int)4)
+			if (grd > 4)
 			{
-				resetsct((int)2);
+				resetsct(2);
 			}
 		}
 		if (sct == 2)
@@ -208,7 +208,7 @@ public class houdai_chuboss1 : MonoBehaviour
 			// First pair fires after 0.8 s; resetting the timer to 0.75 instead of 0 makes later
 			// pairs come every 0.05 s.
 			shootkankaku += Time.deltaTime;
-			if (shootkankaku > (float)0.8)
+			if (shootkankaku > 0.8f)
 			{
 				Vector3 boruse2;
 				Quaternion boruse3;
@@ -232,8 +232,8 @@ public class houdai_chuboss1 : MonoBehaviour
 				cmp2 = null;
 				cmp2 = (dangan)douryou3.GetComponent("dangan");
 				// Bullets move at speed 5 and are removed after 0.9 s.
-				cmp2.sokudo = (int)5;
-				cmp2.jidou_death = (float)0.9;
+				cmp2.sokudo = 5;
+				cmp2.jidou_death = 0.9f;
 				boruse = shootpoint2.transform.position;
 				boruse4 = Quaternion.Euler(
 					0, 
@@ -247,18 +247,18 @@ public class houdai_chuboss1 : MonoBehaviour
 				);
 				cmp3 = null;
 				cmp3 = (dangan)douryou4.GetComponent("dangan");
-				cmp3.sokudo = (int)5;
-				cmp3.jidou_death = (float)0.9;
-				shootkankaku = (float)0.75;
+				cmp3.sokudo = 5;
+				cmp3.jidou_death = 0.9f;
+				shootkankaku = 0.75f;
 			}
-			if (grd > (int)2)
+			if (grd > 2)
 			{
-				resetsct((int)3);
+				resetsct(3);
 			}
 		}
-		if (sct == 3 & grd > (float)0.5)
+		if (sct == 3 & grd > 0.5f)
 		{
-			resetsct((int)1);
+			resetsct(1);
 		}
 		grd += Time.deltaTime;
 	}
@@ -276,7 +276,7 @@ public class houdai_chuboss1 : MonoBehaviour
 		int zshakaiten;
 		Quaternion kaiten;
 		Vector3 easy;
-		zshakaiten = (int)90;
+		zshakaiten = 90;
 		kaiten = transform.localRotation;
 		easy = kaiten.eulerAngles;
 		easy.z = zshakaiten;

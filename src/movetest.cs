@@ -46,7 +46,7 @@ public class movetest : MonoBehaviour
 		aerial += Time.deltaTime;
 		// Touching ground this frame resets the airborne timer; aerial counts seconds since the
 		// last ground contact.
-		if ((((int)chrcon.collisionFlags) & ((int)CollisionFlags.Below)) != 0) 
+		if ((chrcon.collisionFlags & CollisionFlags.Below) != 0) 
 		{
 			aerial = 0;
 		}
