@@ -39,7 +39,7 @@ public class chuboss1 : MonoBehaviour
 	private float hahen_hindo;
 	private float kirai_hindo;
 	public float kirai_spd;
-	public new virtual void letsgo()
+	public virtual void letsgo()
 	{
 		// Death and damage are read from the head's teki_kihon, so this must run before
 		// animmachine or Update dereference chubosscnt.
@@ -421,9 +421,5 @@ public class chuboss1 : MonoBehaviour
 			kpos, 
 			kkaiten
 		);
-	}
-	
-	public new virtual void Main()
-	{
 	}
 }

@@ -80,8 +80,4 @@ public class chuboss_kirai : MonoBehaviour
 		// Spins only the inner visual, leaving the mine's own transform unrotated.
 		nakami.transform.Rotate(0, 0, 320 * Time.deltaTime);
 	}
-	
-	public new virtual void Main()
-	{
-	}
 }

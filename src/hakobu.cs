@@ -26,10 +26,4 @@ public class hakobu : MonoBehaviour {
 		transform.Translate((new Vector3(-spd, 0, 0)) * Time.deltaTime, Space.World);
 		transform.Rotate((new Vector3(0, 0, -40)) * Time.deltaTime);
 	}
-	
-	
-	public virtual
-	void Main()
-	{
-	}
 }

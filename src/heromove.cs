@@ -387,9 +387,4 @@ public class heromove : MonoBehaviour {
 	{
 		
 	}
-	
-	public virtual
-	void Main()
-	{
-	}
 }

@@ -164,7 +164,7 @@ public class houdai_chuboss1 : MonoBehaviour
 		}
 	}
 	
-	public new virtual void resetsct(int section)
+	public virtual void resetsct(int section)
 	{
 		sct = section;
 		shootkankaku = 0;
@@ -282,9 +282,5 @@ public class houdai_chuboss1 : MonoBehaviour
 		easy.z = zshakaiten;
 		kaiten.eulerAngles = easy;
 		transform.localRotation = kaiten;
-	}
-	
-	public new virtual void Main()
-	{
 	}
 }

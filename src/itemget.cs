@@ -97,9 +97,4 @@ public class itemget : MonoBehaviour {
 		targetcmp.stagescore = targetcmp.stagescore + score;
 		Destroy(gameObject);
 	}
-	
-	public virtual
-	void Main()
-	{
-	}
 }

@@ -13,7 +13,4 @@ public class stage_goahead : MonoBehaviour {
 	
 	public virtual void Update() {
 	}
-	
-	public virtual void Main() {
-	}
 }

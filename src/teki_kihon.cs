@@ -313,9 +313,4 @@ public class teki_kihon : MonoBehaviour {
 			countbyou = 0;
 		}
 	}
-	
-	public virtual
-	void Main()
-	{
-	}
 }

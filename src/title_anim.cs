@@ -27,10 +27,4 @@ public class title_anim : MonoBehaviour {
 	{
 		Destroy(gameObject);
 	}
-	
-	
-	public virtual
-	void Main()
-	{
-	}
 }

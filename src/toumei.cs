@@ -20,10 +20,4 @@ public class toumei : MonoBehaviour {
 		gameObject.renderer.material.color = finaliro;
 		if (emitt == true) renderer.material.SetColor("_Emission", finaliro);
 	}
-	
-	
-	public virtual
-	void Main()
-	{
-	}
 }
