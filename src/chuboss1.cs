@@ -45,14 +45,11 @@ public class chuboss1 : MonoBehaviour
 		// animmachine or Update dereference chubosscnt.
 		chubosscnt = (teki_kihon)atama.gameObject.GetComponent("teki_kihon");
 		te_hidari.animation["hidarite"].time = 0.8f;
-		float ten_ue;
-		Vector3 temphen;
 		// Starts the body at y = 4.89, above its resting height; the later steps lower it from
 		// there.
-		temphen = transform.position;
-		ten_ue = 4.89f;
-		temphen.y = ten_ue;
-		transform.position = temphen;
+		Vector3 pos = transform.position;
+		pos.y = 4.89f;
+		transform.position = pos;
 		stage = stage_sinkou.GetComponent("stage_sinkou_1");
 		if (stage == null) stage = stage_sinkou.GetComponent("stage_sinkou_2");
 	}
@@ -63,18 +60,15 @@ public class chuboss1 : MonoBehaviour
 	private float movesokudo;
 	public virtual void Update()
 	{
-		float te_hei;
-		Vector3 temp;
 		te_hidari.animation["hidarite"].speed = animbai;
 		te_migi.animation["migite"].speed = animbai;
 		statemachine();
 		animmachine();
 		// grav is a vertical velocity in units per second; phases 0-4 leave it at zero, phase 10
 		// accelerates it and phase 100 zeroes it.
-		te_hei = transform.position.y - grav * Time.deltaTime;
-		temp = transform.position;
-		temp.y = te_hei;
-		transform.position = temp;
+		Vector3 pos = transform.position;
+		pos.y -= grav * Time.deltaTime;
+		transform.position = pos;
 		// Death can interrupt any phase; the sct < 10000 guard keeps phases 10000 and 10001 from
 		// being reset to the start of the death sequence every frame.
 		if (chubosscnt.dead > 0 & sct < 10000)
@@ -125,10 +119,6 @@ public class chuboss1 : MonoBehaviour
 	public virtual void statemachine()
 	{
 		float movekyori_taki;
-		Vector3 temp4;
-		float new_x;
-		Vector3 temp5;
-		float new_x2;
 		if (sct == 0 && grd == 0)
 		{
 			letsgo();
@@ -137,56 +127,41 @@ public class chuboss1 : MonoBehaviour
 		// take the body from 4.89 to about 2.49, each with a quake sound.
 		if (sct == 0 && grd > 2)
 		{
-			float new_y2;
-			Vector3 temp6;
-			new_y2 = transform.position.y - 1;
-			temp6 = transform.position;
-			temp6.y = new_y2;
-			transform.position = temp6;
+			Vector3 pos = transform.position;
+			pos.y -= 1;
+			transform.position = pos;
 			GameObject.Find("sound/quake").audio.Play();
 			resetsct(1);
 		}
 		if (sct == 1 && grd > 0.8f)
 		{
-			float new_y3;
-			Vector3 temp7;
-			new_y3 = transform.position.y - 0.8f;
-			temp7 = transform.position;
-			temp7.y = new_y3;
-			transform.position = temp7;
+			Vector3 pos = transform.position;
+			pos.y -= 0.8f;
+			transform.position = pos;
 			GameObject.Find("sound/quake").audio.Play();
 			resetsct(2);
 		}
 		if (sct == 2 && grd > 0.8f)
 		{
-			float new_y4;
-			Vector3 temp8;
-			new_y4 = transform.position.y - 0.2f;
-			temp8 = transform.position;
-			temp8.y = new_y4;
-			transform.position = temp8;
+			Vector3 pos = transform.position;
+			pos.y -= 0.2f;
+			transform.position = pos;
 			GameObject.Find("sound/quake").audio.Play();
 			resetsct(3);
 		}
 		if (sct == 3 && grd > 0.3f)
 		{
-			float new_y5;
-			Vector3 temp9;
-			new_y5 = transform.position.y - 0.2f;
-			temp9 = transform.position;
-			temp9.y = new_y5;
-			transform.position = temp9;
+			Vector3 pos = transform.position;
+			pos.y -= 0.2f;
+			transform.position = pos;
 			GameObject.Find("sound/quake").audio.Play();
 			resetsct(4);
 		}
 		if (sct == 4 && grd > 0.3f)
 		{
-			float new_y6;
-			Vector3 temp10;
-			new_y6 = transform.position.y - 0.2f;
-			temp10 = transform.position;
-			temp10.y = new_y6;
-			transform.position = temp10;
+			Vector3 pos = transform.position;
+			pos.y -= 0.2f;
+			transform.position = pos;
 			GameObject.Find("sound/quake").audio.Play();
 			// Launches the bob upward at 5 units/s; phase 10 pulls it back down at 6 units/s².
 			grav = -5;
@@ -199,48 +174,36 @@ public class chuboss1 : MonoBehaviour
 			// 2.5, 2.4, then 2.299 to settle.
 			if (transform.position.y <= 2.60f & grav > 0 && kaisuu == 0)
 			{
-				float new_y7;
-				Vector3 temp11;
 				grav = -3;
 				kaisuu++;
-				new_y7 = 2.6f;
-				temp11 = transform.position;
-				temp11.y = new_y7;
-				transform.position = temp11;
+				Vector3 pos = transform.position;
+				pos.y = 2.6f;
+				transform.position = pos;
 			}
 			if (transform.position.y <= 2.5f & grav > 0 && kaisuu == 1)
 			{
-				float new_y8;
-				Vector3 temp12;
 				grav = -2;
 				kaisuu++;
-				new_y8 = 2.5f;
-				temp12 = transform.position;
-				temp12.y = new_y8;
-				transform.position = temp12;
+				Vector3 pos = transform.position;
+				pos.y = 2.5f;
+				transform.position = pos;
 			}
 			if (transform.position.y <= 2.40f & grav > 0 && kaisuu == 2)
 			{
-				float new_y9;
-				Vector3 temp13;
 				grav = -2;
 				kaisuu++;
-				new_y9 = 2.4f;
-				temp13 = transform.position;
-				temp13.y = new_y9;
-				transform.position = temp13;
+				Vector3 pos = transform.position;
+				pos.y = 2.4f;
+				transform.position = pos;
 			}
 			if (transform.position.y <= 2.30f & grav > 0 && kaisuu == 3)
 			{
-				float new_y10;
-				Vector3 temp14;
 				grav = 0;
 				// Settles just below 2.3 with grav zero so the previous bounce test cannot match
 				// again.
-				new_y10 = 2.299f;
-				temp14 = transform.position;
-				temp14.y = new_y10;
-				transform.position = temp14;
+				Vector3 pos = transform.position;
+				pos.y = 2.299f;
+				transform.position = pos;
 				resetsct(100);
 			}
 			// After one second of bobbing the arms start speeding up toward 1.5x and the arm
@@ -284,16 +247,14 @@ public class chuboss1 : MonoBehaviour
 			{
 				movekyori_taki = -3 * Time.deltaTime;
 			}
-			new_x = transform.position.x + movekyori_taki;
-			temp4 = transform.position;
-			temp4.x = new_x;
-			transform.position = temp4;
+			Vector3 pos = transform.position;
+			pos.x += movekyori_taki;
+			transform.position = pos;
 			// Keeps the drift between x = -1 and x = 2; at an edge it stays pinned until the
 			// random direction flips.
-			new_x2 = Mathf.Clamp(transform.position.x, -1, 2);
-			temp5 = transform.position;
-			temp5.x = new_x2;
-			transform.position = temp5;
+			pos = transform.position;
+			pos.x = Mathf.Clamp(pos.x, -1, 2);
+			transform.position = pos;
 		}
 		if (sct == 10000)
 		{
@@ -304,24 +265,15 @@ public class chuboss1 : MonoBehaviour
 			}
 			animbai += 1.5f * Time.deltaTime;
 			animbai = Mathf.Min(animbai, 8);
-			float new_z;
-			Vector3 temp15;
-			new_z = transform.position.z + 3 * Time.deltaTime;
-			temp15 = transform.position;
-			temp15.z = new_z;
-			transform.position = temp15;
-			float new_y11;
-			Vector3 temp16;
-			new_y11 = transform.position.y + 0.5f * Time.deltaTime;
-			temp16 = transform.position;
-			temp16.y = new_y11;
-			transform.position = temp16;
-			float new_x3;
-			Vector3 temp17;
-			new_x3 = transform.position.x + 0.5f * Time.deltaTime;
-			temp17 = transform.position;
-			temp17.x = new_x3;
-			transform.position = temp17;
+			Vector3 pos = transform.position;
+			pos.z += 3 * Time.deltaTime;
+			transform.position = pos;
+			pos = transform.position;
+			pos.y += 0.5f * Time.deltaTime;
+			transform.position = pos;
+			pos = transform.position;
+			pos.x += 0.5f * Time.deltaTime;
+			transform.position = pos;
 			// About every 0.06 s, a random explosion plus debris within ±3 units on each axis
 			// while the body drifts away, for 5 s.
 			if (bakuha_hindo > 0.06f)
@@ -347,9 +299,7 @@ public class chuboss1 : MonoBehaviour
 					exppos, 
 					expkaiten
 				);
-				exp_spawner cmp4;
-				cmp4 = null;
-				cmp4 = (exp_spawner)boku.GetComponent("exp_spawner");
+				exp_spawner cmp4 = (exp_spawner)boku.GetComponent("exp_spawner");
 				cmp4.type = 1;
 				boku = (GameObject)Object.Instantiate(
 					hahenspawner, 
@@ -413,13 +363,10 @@ public class chuboss1 : MonoBehaviour
 		kpos.y += 1;
 		kpos.z = 0;
 		kpos.x = kpos.x + Random.Range(-1.5f, 1.5f);
-		Quaternion kkaiten;
-		kkaiten = Quaternion.identity;
-		GameObject doll;
-		doll = (GameObject)Object.Instantiate(
+		Object.Instantiate(
 			kirai, 
 			kpos, 
-			kkaiten
+			Quaternion.identity
 		);
 	}
 }

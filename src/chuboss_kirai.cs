@@ -28,30 +28,21 @@ public class chuboss_kirai : MonoBehaviour
 	{
 		grav -= 9 * Time.deltaTime;
 		grav = Mathf.Max(grav, -5);
-		float new_y;
-		Vector3 temp;
-		new_y = transform.position.y + grav * Time.deltaTime;
-		temp = transform.position;
-		temp.y = new_y;
-		transform.position = temp;
-		float new_x;
-		Vector3 temp2;
-		new_x = transform.position.x + spd * Time.deltaTime;
-		temp2 = transform.position;
-		temp2.x = new_x;
-		transform.position = temp2;
+		Vector3 pos = transform.position;
+		pos.y += grav * Time.deltaTime;
+		transform.position = pos;
+		pos = transform.position;
+		pos.x += spd * Time.deltaTime;
+		transform.position = pos;
 		// Each bounce test runs only while falling, so the upward speed just set cannot retrigger
 		// it in the same flight.
 		if (haneta == 0 & grav < 0)
 		{
 			if (transform.position.y < -3.40f)
 			{
-				float new_y2;
-				Vector3 temp3;
-				new_y2 = -3.4f;
-				temp3 = transform.position;
-				temp3.y = new_y2;
-				transform.position = temp3;
+				pos = transform.position;
+				pos.y = -3.4f;
+				transform.position = pos;
 				grav = 4;
 				haneta = 1;
 			}
@@ -60,12 +51,9 @@ public class chuboss_kirai : MonoBehaviour
 		{
 			if (transform.position.y < -3.40f)
 			{
-				float new_y3;
-				Vector3 temp4;
-				new_y3 = -3.4f;
-				temp4 = transform.position;
-				temp4.y = new_y3;
-				transform.position = temp4;
+				pos = transform.position;
+				pos.y = -3.4f;
+				transform.position = pos;
 				grav = 2;
 				haneta = 2;
 			}

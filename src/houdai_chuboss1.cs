@@ -34,8 +34,7 @@ public class houdai_chuboss1 : MonoBehaviour
 	private float shootkankaku;
 	public virtual void Update()
 	{
-		var mukou = true;
-		if (fire == mukou & tekihon.mukou == 0)
+		if (fire & tekihon.mukou == 0)
 		{
 			if (type == 0)
 			{
@@ -91,13 +90,10 @@ public class houdai_chuboss1 : MonoBehaviour
 	{
 		var end_pos = false;
 		float start;
-		start = 0;
 		start = myobject.transform.rotation.eulerAngles.z;
-		float roll2;
 		float yoke3;
 		float sa;
 		float sa_jyunkakudo;
-		roll2 = sokudo;
 		yoke3 = zkakudo(
 			mypos, 
 			youpos
@@ -135,13 +131,10 @@ public class houdai_chuboss1 : MonoBehaviour
 	{
 		var end_pos = false;
 		float start;
-		start = 0;
 		start = myobject.transform.rotation.eulerAngles.z;
-		float roll2;
 		float yoke3;
 		float sa;
 		float sa_jyunkakudo;
-		roll2 = sokudo;
 		yoke3 = zkakudo(
 			mypos, 
 			youpos
@@ -153,8 +146,8 @@ public class houdai_chuboss1 : MonoBehaviour
 		sa_jyunkakudo = Mathf.Abs(sa);
 		sa = Mathf.Clamp(
 			sa, 
-			-	roll2, 
-			roll2
+			-	sokudo, 
+			sokudo
 		);
 		transform.Rotate(new Vector3(0, 0, sa) * Time.deltaTime);
 		if (sa_jyunkakudo < sokudo * Time.deltaTime)
@@ -178,7 +171,6 @@ public class houdai_chuboss1 : MonoBehaviour
 	/// </summary>
 	public virtual void dream_houdai()
 	{
-		var ok = true;
 		if (sct == 0 & grd > 1.5f)
 		{
 			resetsct(1);
@@ -194,7 +186,7 @@ public class houdai_chuboss1 : MonoBehaviour
 				transform.position, 
 				tgt.transform.position, 
 				rolspd
-			) == ok)
+			))
 			{
 				resetsct(2);
 			}
@@ -229,7 +221,6 @@ public class houdai_chuboss1 : MonoBehaviour
 					boruse2, 
 					boruse3
 				);
-				cmp2 = null;
 				cmp2 = (dangan)douryou3.GetComponent("dangan");
 				// Bullets move at speed 5 and are removed after 0.9 s.
 				cmp2.sokudo = 5;
@@ -245,7 +236,6 @@ public class houdai_chuboss1 : MonoBehaviour
 					boruse, 
 					boruse4
 				);
-				cmp3 = null;
 				cmp3 = (dangan)douryou4.GetComponent("dangan");
 				cmp3.sokudo = 5;
 				cmp3.jidou_death = 0.9f;
@@ -273,13 +263,11 @@ public class houdai_chuboss1 : MonoBehaviour
 	
 	public virtual void naosu()
 	{
-		int zshakaiten;
 		Quaternion kaiten;
 		Vector3 easy;
-		zshakaiten = 90;
 		kaiten = transform.localRotation;
 		easy = kaiten.eulerAngles;
-		easy.z = zshakaiten;
+		easy.z = 90;
 		kaiten.eulerAngles = easy;
 		transform.localRotation = kaiten;
 	}
