@@ -278,7 +278,7 @@ public class chuboss1 : MonoBehaviour
 			// while the body drifts away, for 5 s.
 			if (bakuha_hindo > 0.06f)
 			{
-				GameObject boku;
+				GameObject effobj;
 				float hani;
 				hani = 3;
 				Vector3 exppos;
@@ -294,14 +294,14 @@ public class chuboss1 : MonoBehaviour
 					hani
 				));
 				expkaiten = Quaternion.Euler(0, 0, Random.Range(0, 360));
-				boku = (GameObject)Object.Instantiate(
+				effobj = (GameObject)Object.Instantiate(
 					expspawner, 
 					exppos, 
 					expkaiten
 				);
-				exp_spawner cmp4 = (exp_spawner)boku.GetComponent("exp_spawner");
-				cmp4.type = 1;
-				boku = (GameObject)Object.Instantiate(
+				exp_spawner expcmp = (exp_spawner)effobj.GetComponent("exp_spawner");
+				expcmp.type = 1;
+				effobj = (GameObject)Object.Instantiate(
 					hahenspawner, 
 					exppos, 
 					expkaiten
@@ -321,17 +321,17 @@ public class chuboss1 : MonoBehaviour
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(stage, "grd", 9999);
 			Vector3 exppos_atama;
 			Quaternion expkaiten_atama;
-			GameObject boku_atama;
-			exp_spawner cmp5;
+			GameObject effobj_atama;
+			exp_spawner expcmp_atama;
 			exppos_atama = transform.position;
 			expkaiten_atama = Quaternion.Euler(0, 0, 90);
-			boku_atama = (GameObject)Object.Instantiate(
+			effobj_atama = (GameObject)Object.Instantiate(
 				expspawner, 
 				exppos_atama, 
 				expkaiten_atama
 			);
-			cmp5 = (exp_spawner)boku_atama.GetComponent("exp_spawner");
-			cmp5.type = 100;
+			expcmp_atama = (exp_spawner)effobj_atama.GetComponent("exp_spawner");
+			expcmp_atama.type = 100;
 			// Final large explosion and camera shake before the boss removes itself.
 			bgcamcmp.haba = 20;
 			GameObject.Find("sound/boss_death").audio.Play();

@@ -283,13 +283,13 @@ public class heromove : MonoBehaviour {
 	void respawn()
 	{
 		
-		GameObject botime = herooya.gameObject;
-		Boo.Lang.Hash ityu = new Boo.Lang.Hash();
-		ityu.Add("Path", iTweenPath.GetPath("herospawn"));
-		ityu.Add("Time", 3);
-		ityu.Add("Deley", 1);
+		GameObject oya = herooya.gameObject;
+		Boo.Lang.Hash args = new Boo.Lang.Hash();
+		args.Add("Path", iTweenPath.GetPath("herospawn"));
+		args.Add("Time", 3);
+		args.Add("Deley", 1);
 		
-		iTween.MoveTo(botime, ityu);
+		iTween.MoveTo(oya, args);
 		
 		// The ship is centred locally while its parent is moved along the path.
 		transform.localPosition = Vector3.zero;

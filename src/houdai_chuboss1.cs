@@ -91,17 +91,17 @@ public class houdai_chuboss1 : MonoBehaviour
 		var end_pos = false;
 		float start;
 		start = myobject.transform.rotation.eulerAngles.z;
-		float yoke3;
+		float youkakudo;
 		float sa;
 		float sa_jyunkakudo;
-		yoke3 = zkakudo(
+		youkakudo = zkakudo(
 			mypos, 
 			youpos
 		);
 		// DeltaAngle gives the shortest signed turn, e.g. from 350 to 10 is +20, not -340.
 		sa = Mathf.DeltaAngle(
 			start, 
-			yoke3
+			youkakudo
 		);
 		sa_jyunkakudo = Mathf.Abs(sa);
 		if (sa >= 0)
@@ -117,7 +117,7 @@ public class houdai_chuboss1 : MonoBehaviour
 		// report it reached, to avoid jittering around it.
 		if (sa_jyunkakudo < sokudo * Time.deltaTime)
 		{
-			transform.rotation = Quaternion.Euler(0, 0, yoke3);
+			transform.rotation = Quaternion.Euler(0, 0, youkakudo);
 			end_pos = true;
 		}
 		return end_pos;
@@ -132,16 +132,16 @@ public class houdai_chuboss1 : MonoBehaviour
 		var end_pos = false;
 		float start;
 		start = myobject.transform.rotation.eulerAngles.z;
-		float yoke3;
+		float youkakudo;
 		float sa;
 		float sa_jyunkakudo;
-		yoke3 = zkakudo(
+		youkakudo = zkakudo(
 			mypos, 
 			youpos
 		);
 		sa = Mathf.DeltaAngle(
 			start, 
-			yoke3
+			youkakudo
 		);
 		sa_jyunkakudo = Mathf.Abs(sa);
 		sa = Mathf.Clamp(
@@ -152,7 +152,7 @@ public class houdai_chuboss1 : MonoBehaviour
 		transform.Rotate(new Vector3(0, 0, sa) * Time.deltaTime);
 		if (sa_jyunkakudo < sokudo * Time.deltaTime)
 		{
-			transform.rotation = Quaternion.Euler(0, 0, yoke3);
+			transform.rotation = Quaternion.Euler(0, 0, youkakudo);
 			end_pos = true;
 		}
 	}
@@ -202,43 +202,43 @@ public class houdai_chuboss1 : MonoBehaviour
 			shootkankaku += Time.deltaTime;
 			if (shootkankaku > 0.8f)
 			{
-				Vector3 boruse2;
-				Quaternion boruse3;
-				GameObject douryou3;
-				dangan cmp2;
-				Vector3 boruse;
-				Quaternion boruse4;
-				GameObject douryou4;
-				dangan cmp3;
-				boruse2 = shootpoint1.transform.position;
-				boruse3 = Quaternion.Euler(
+				Vector3 shootpos1;
+				Quaternion shootmun1;
+				GameObject tama1;
+				dangan tama1_dangan;
+				Vector3 shootpos2;
+				Quaternion shootmun2;
+				GameObject tama2;
+				dangan tama2_dangan;
+				shootpos1 = shootpoint1.transform.position;
+				shootmun1 = Quaternion.Euler(
 					0, 
 					0, 
 					transform.rotation.eulerAngles.z
 				);
-				douryou3 = (GameObject)Object.Instantiate(
+				tama1 = (GameObject)Object.Instantiate(
 					bullet1, 
-					boruse2, 
-					boruse3
+					shootpos1, 
+					shootmun1
 				);
-				cmp2 = (dangan)douryou3.GetComponent("dangan");
+				tama1_dangan = (dangan)tama1.GetComponent("dangan");
 				// Bullets move at speed 5 and are removed after 0.9 s.
-				cmp2.sokudo = 5;
-				cmp2.jidou_death = 0.9f;
-				boruse = shootpoint2.transform.position;
-				boruse4 = Quaternion.Euler(
+				tama1_dangan.sokudo = 5;
+				tama1_dangan.jidou_death = 0.9f;
+				shootpos2 = shootpoint2.transform.position;
+				shootmun2 = Quaternion.Euler(
 					0, 
 					0, 
 					transform.rotation.eulerAngles.z
 				);
-				douryou4 = (GameObject)Object.Instantiate(
+				tama2 = (GameObject)Object.Instantiate(
 					bullet1, 
-					boruse, 
-					boruse4
+					shootpos2, 
+					shootmun2
 				);
-				cmp3 = (dangan)douryou4.GetComponent("dangan");
-				cmp3.sokudo = 5;
-				cmp3.jidou_death = 0.9f;
+				tama2_dangan = (dangan)tama2.GetComponent("dangan");
+				tama2_dangan.sokudo = 5;
+				tama2_dangan.jidou_death = 0.9f;
 				shootkankaku = 0.75f;
 			}
 			if (grd > 2)
@@ -264,11 +264,11 @@ public class houdai_chuboss1 : MonoBehaviour
 	public virtual void naosu()
 	{
 		Quaternion kaiten;
-		Vector3 easy;
+		Vector3 euler;
 		kaiten = transform.localRotation;
-		easy = kaiten.eulerAngles;
-		easy.z = 90;
-		kaiten.eulerAngles = easy;
+		euler = kaiten.eulerAngles;
+		euler.z = 90;
+		kaiten.eulerAngles = euler;
 		transform.localRotation = kaiten;
 	}
 }

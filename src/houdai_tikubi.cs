@@ -68,11 +68,11 @@ public class houdai_tikubi : MonoBehaviour {
 
 	public virtual bool rotatekakudo(GameObject myobject, Vector3 mypos, Vector3 youpos, float sokudo) {
 		bool tyakuti = false;
-		float mno = myobject.transform.rotation.eulerAngles.z;
+		float mykakudo = myobject.transform.rotation.eulerAngles.z;
 		float setting = sokudo;
 		float kakudo = zkakudo(mypos, youpos);
-		float delta = Mathf.DeltaAngle(mno, kakudo);
-		float tutigawa = Mathf.Abs(delta);
+		float delta = Mathf.DeltaAngle(mykakudo, kakudo);
+		float delta_abs = Mathf.Abs(delta);
 		// Only the sign of the difference is kept, so the turn runs at a constant sokudo degrees
 		// per second toward the target.
 		if (delta >= 0) {
@@ -84,7 +84,7 @@ public class houdai_tikubi : MonoBehaviour {
 		transform.Rotate(new Vector3(0, 0, delta) * Time.deltaTime);
 		// Snaps to the exact angle once the gap is smaller than one frame's turn, which keeps it
 		// from oscillating around the target.
-		if (tutigawa < (sokudo * Time.deltaTime)) {
+		if (delta_abs < (sokudo * Time.deltaTime)) {
 			transform.rotation = Quaternion.Euler(0, 0, kakudo);
 			tyakuti = true;
 		};
@@ -93,16 +93,16 @@ public class houdai_tikubi : MonoBehaviour {
 
 	public virtual void rotatekakudo2(GameObject myobject, Vector3 mypos, Vector3 youpos, float sokudo) {
 		bool tyakuti = false;
-		float mno = myobject.transform.rotation.eulerAngles.z;
+		float mykakudo = myobject.transform.rotation.eulerAngles.z;
 		float setting = sokudo;
 		float kakudo = zkakudo(mypos, youpos);
-		float delta = Mathf.DeltaAngle(mno, kakudo);
-		float tutigawa = Mathf.Abs(delta);
+		float delta = Mathf.DeltaAngle(mykakudo, kakudo);
+		float delta_abs = Mathf.Abs(delta);
 		// Clamping turns slowly over small gaps and caps the rate at sokudo degrees per second for
 		// large ones.
 		delta = Mathf.Clamp(delta, -setting, setting);
 		transform.Rotate(new Vector3(0, 0, delta) * Time.deltaTime);
-		if (tutigawa < (sokudo * Time.deltaTime)) {
+		if (delta_abs < (sokudo * Time.deltaTime)) {
 			transform.rotation = Quaternion.Euler(0, 0, kakudo);
 			tyakuti = true;
 		};
@@ -124,11 +124,11 @@ public class houdai_tikubi : MonoBehaviour {
 			rotation = base2 + step * i;
 			Vector3 position = shootpoint1.transform.position;
 			Quaternion rotation2 = Quaternion.Euler(0, 0, rotation);
-			GameObject nyanta = ((GameObject)(Instantiate(bullet1, position, rotation2)));
-			dangan t = null;
-			t = ((dangan)(nyanta.GetComponent("dangan")));
-			t.sokudo = 3;
-			t.jidou_death = 3;
+			GameObject shoot = ((GameObject)(Instantiate(bullet1, position, rotation2)));
+			dangan dan = null;
+			dan = ((dangan)(shoot.GetComponent("dangan")));
+			dan.sokudo = 3;
+			dan.jidou_death = 3;
 		};
 	}
 
